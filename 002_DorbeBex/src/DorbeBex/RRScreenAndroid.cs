@@ -1,0 +1,10 @@
+namespace DorbeBex
+{
+	public class RRScreenAndroid : RRScreen 
+	{
+		public override bool CanScreenResize 
+		{
+			get{ return true; }
+		}
+	}
+}
