@@ -1,0 +1,4 @@
+public class CONST
+{
+	public const float TILT_FACTOR = 1.5f;
+}

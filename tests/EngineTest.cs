@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts a fresh player with its own PlayerPrefs file.</summary>
+public abstract class EngineTest : IDisposable
+{
+	protected readonly string m_prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+
+	protected EngineTest()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", m_prefs);
+		Engine.Reset();
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		File.Delete(m_prefs);
+	}
+
+	protected static string RunExample(string aScript, params string[] aLines)
+	{
+		StringWriter output = new StringWriter();
+		Program.Run(aScript, new StringReader(string.Join("\n", aLines)), output);
+		return output.ToString();
+	}
+
+	protected static void Frames(int aCount)
+	{
+		for (int i = 0; i < aCount; i++)
+			Engine.Frame();
+	}
+
+	protected static bool Logged(string aText)
+	{
+		return Engine.Logged.Any(l => l.Contains(aText));
+	}
+}
