@@ -26,7 +26,7 @@ public abstract class EngineTest : IDisposable
 	protected static string RunExample(string aScript, params string[] aLines)
 	{
 		StringWriter output = new StringWriter();
-		Program.Run(aScript, new StringReader(string.Join("\n", aLines)), output);
+		Program.Run(aScript, new StringReader(string.Join("\n", aLines) + "\n"), output);
 		return output.ToString();
 	}
 

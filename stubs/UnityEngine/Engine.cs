@@ -198,12 +198,26 @@ namespace UnityEngine
 			Screen.height = 480;
 			Application.platform = Application.DefaultPlatform();
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-			string stubs = typeof(Engine).Assembly.GetName().Name;
-			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == stubs || a.GetReferencedAssemblies().Any(n => n.Name == stubs)))
+			Assembly stubs = typeof(Engine).Assembly;
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => a == stubs || a.GetReferencedAssemblies().Any(n => n.Name == stubs.GetName().Name)))
 				foreach (Type type in assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
-					foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (typeof(Delegate).IsAssignableFrom(field.FieldType) && !field.IsInitOnly && !field.IsLiteral)
-							field.SetValue(null, null);
+					foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsLiteral))
+						ResetField(field, assembly == stubs && type.Namespace != "UnityEngine");
+		}
+
+		/// <summary>Static handlers are dropped; a stand-in plug-in's own state goes back to its defaults.</summary>
+		private static void ResetField(FieldInfo aField, bool aPlugInState)
+		{
+			IList list = aField.GetValue(null) as IList;
+			IDictionary dictionary = aField.GetValue(null) as IDictionary;
+			if (typeof(Delegate).IsAssignableFrom(aField.FieldType) && !aField.IsInitOnly)
+				aField.SetValue(null, null);
+			else if (aPlugInState && list != null)
+				list.Clear();
+			else if (aPlugInState && dictionary != null)
+				dictionary.Clear();
+			else if (aPlugInState && !aField.IsInitOnly)
+				aField.SetValue(null, aField.FieldType.IsValueType ? Activator.CreateInstance(aField.FieldType) : null);
 		}
 
 		/// <summary>Sets an input or device value by name, as the host's "Name=value" lines do.</summary>

@@ -77,7 +77,7 @@ namespace DorbeBex
 			dict.Add("caption", aImageCaption );
 			dict.Add("description", aMessage );
 			
-			FacebookAndroid.showFacebookShareDialog(dict);
+			FacebookAndroid.showFacebookShareDialog(dict, onFacebookPostHandler);
 		}
 		#region Listener
 		

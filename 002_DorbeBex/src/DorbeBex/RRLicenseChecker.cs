@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace DorbeBex
+{
+	public class RRLicenseChecker : MonoBehaviour
+	{
+		protected string AppURL = string.Empty;
+
+		public virtual bool IsImplemented()
+		{
+			return false;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace DorbeBex
+{
+	public class RRLocalNotification : MonoBehaviour
+	{
+		public virtual bool IsImplemented()
+		{
+			return false;
+		}
+	}
+}
