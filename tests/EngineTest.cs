@@ -40,4 +40,16 @@ public abstract class EngineTest : IDisposable
 	{
 		return Engine.Logged.Any(l => l.Contains(aText));
 	}
+
+	/// <summary>Asserts that each text is logged, after the one before it.</summary>
+	protected static void LoggedInOrder(params string[] aTexts)
+	{
+		int line = 0;
+		foreach (string text in aTexts)
+		{
+			while (line < Engine.Logged.Count && !Engine.Logged[line].Contains(text))
+				line++;
+			Assert.True(line++ < Engine.Logged.Count, "not logged in order: " + text + "\n" + string.Join("\n", Engine.Logged));
+		}
+	}
 }

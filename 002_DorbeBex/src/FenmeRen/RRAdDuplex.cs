@@ -346,21 +346,22 @@ namespace FenmeRen
 			Debug.Log("AdDuplex medium ad " + aID + " failed with message: " + aError);
 
 			// CloseMediumAd raises HideCloseXAML(true), whose handler here sets currentID to None,
-			// so the size checks below may find None and neither retry nor report.
+			// so the failed size is kept first for the checks below.
+			ePlacementId failedID = currentID;
 			CloseMediumAd();
 
 			// CurrentAd mediumBanner gets changed to the next size
-			if(currentID == ePlacementId.AdSize_300x250)
+			if(failedID == ePlacementId.AdSize_300x250)
 			{
 				fallbackID = ePlacementId.AdSize_250x250;
 				ShowMediumAd();
 			}
-			else if(currentID == ePlacementId.AdSize_250x250)
+			else if(failedID == ePlacementId.AdSize_250x250)
 			{
 				fallbackID = ePlacementId.AdSize_160x600;
 				ShowMediumAd();
 			}
-			else if(currentID == ePlacementId.AdSize_160x600)
+			else if(failedID == ePlacementId.AdSize_160x600)
 			{
 				// Resetting both ids makes the next medium request start again at 300x250.
 				currentID = ePlacementId.None;

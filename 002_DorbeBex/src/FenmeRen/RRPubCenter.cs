@@ -132,21 +132,22 @@ namespace FenmeRen {
 			}
 			if(m_mediumAdError != String.Empty) {
 				Debug.Log(m_mediumAdError);
+				ePlacementId failedID = currentID;
 				CloseMediumAd();
 				// Medium ads step down 300x600 to 300x250 to 160x600 to 250x250, and
 				// mediumAdFailedEvent fires only when the last size fails. CloseMediumAd runs
 				// first, which raises HideCloseXAML(true) and so OnCloseAdNatively, clearing
-				// currentID and fallbackID before they are tested here.
-				if(currentID == ePlacementId.AdSize_300x600) {
+				// currentID and fallbackID, so the failed size is kept before it.
+				if(failedID == ePlacementId.AdSize_300x600) {
 					fallbackID = ePlacementId.AdSize_300x250;
 					ShowMediumAd();
-				} else if(currentID == ePlacementId.AdSize_300x250) {
+				} else if(failedID == ePlacementId.AdSize_300x250) {
 					fallbackID = ePlacementId.AdSize_160x600;
 					ShowMediumAd();
-				} else if(currentID == ePlacementId.AdSize_160x600) {
+				} else if(failedID == ePlacementId.AdSize_160x600) {
 					fallbackID = ePlacementId.AdSize_250x250;
 					ShowMediumAd();
-				} else if(currentID == ePlacementId.AdSize_250x250) {
+				} else if(failedID == ePlacementId.AdSize_250x250) {
 					currentID = ePlacementId.None;
 					fallbackID = ePlacementId.None;
 					if(mediumAdFailedEvent != null) mediumAdFailedEvent(this);

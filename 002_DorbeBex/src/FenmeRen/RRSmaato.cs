@@ -314,6 +314,11 @@ namespace FenmeRen
 			Debug.Log("Smaato banner ad " + aID + " failed with error code - " + aErrorCode + ": " + aError);
 			
 			CloseBannerAd();
+
+			if(bannerAdFailedEvent != null)
+			{
+				bannerAdFailedEvent(this);
+			}
 		}
 
 		private void SmaatoBridge_bannerAdAvailableEvent(string aID)

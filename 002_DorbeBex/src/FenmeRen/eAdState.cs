@@ -1,0 +1,10 @@
+namespace FenmeRen
+{
+	public enum eAdState
+	{
+		Idle,
+		Loading,
+		Loaded,
+		Showing,
+	}
+}

@@ -1,0 +1,13 @@
+namespace FenmeRen
+{
+	public enum eMediator
+	{
+		AdMob,
+		Fyber,
+		MoPub,
+		Amazon,
+		Smaato,
+		AdDuplex,
+		PubCenter,
+	}
+}

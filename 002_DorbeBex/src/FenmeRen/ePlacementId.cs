@@ -1,0 +1,29 @@
+namespace FenmeRen
+{
+	public enum ePlacementId
+	{
+		None,
+		AdMobInterstitialId,
+		RewardVideo,
+		RewardVideoTablet,
+		PubCenterVideo,
+		AdSize_320x50,
+		AdSize_300x50,
+		AdSize_320x250,
+		AdSize_300x250,
+		AdSize_250x250,
+		AdSize_160x600,
+		AdSize_300x600,
+		AdSize_480x80,
+		AdSize_500x130,
+		AdSize_292x60,
+		AdSize_WP,
+		AdSize_Tablet_320x50,
+		AdSize_Tablet_468x60,
+		AdSize_Tablet_320x250,
+		AdSize_Tablet_728x90,
+		AdSize_Tablet_1024x768,
+		AdSize_AdDuplexInterstitial,
+		AdSize_SmaatoInterstitial,
+	}
+}
