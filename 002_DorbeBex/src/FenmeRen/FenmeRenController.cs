@@ -31,6 +31,7 @@ namespace FenmeRen
 			IFenmeRen mediator;
 			switch (aMediator)
 			{
+			case eMediator.AdMob: mediator = gameObject.AddComponent<RRAdMob>(); break;
 			case eMediator.Amazon: mediator = gameObject.AddComponent<RRAmazonAdSystem>(); break;
 			case eMediator.Smaato: mediator = gameObject.AddComponent<RRSmaato>(); break;
 			case eMediator.AdDuplex: mediator = gameObject.AddComponent<RRAdDuplex>(); break;

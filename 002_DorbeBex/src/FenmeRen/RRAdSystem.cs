@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,7 +16,11 @@ namespace FenmeRen
 		public float CloseRequested;
 	}
 
-	public abstract class RRAdSystem : MonoBehaviour
+	/// <summary>
+	/// What the mediators over a network's plug-in share: the name, the placement ids from "ids", the
+	/// active and pending state per ad type and the events; what a network lacks answers no support.
+	/// </summary>
+	public abstract class RRAdSystem : MonoBehaviour, IFenmeRen
 	{
 		protected bool m_skipLBBanner;
 		protected Dictionary<ePlacementId, string> m_adPlacementIds;
@@ -26,5 +32,172 @@ namespace FenmeRen
 
 		protected AdType m_requestedType = AdType.None;
 		protected string m_name = string.Empty;
+
+		#region Events
+
+		public event Action<IFenmeRen> bannerAdLoadedEvent;
+		public event Action<IFenmeRen> mediumAdLoadedEvent;
+		public event Action<IFenmeRen> interstitialAdLoadedEvent;
+		public event Action<IFenmeRen> interstitialAdClosedEvent;
+		public event Action<IFenmeRen> videoLoadedEvent;
+		public event Action<IFenmeRen> videoCancelledEvent;
+		public event Action<IFenmeRen> offerRequestAdLoadedEvent;
+		public event Action<IFenmeRen> offerRequestFinishedEvent;
+
+		public event Action<IFenmeRen> bannerAdFailedEvent;
+		public event Action<IFenmeRen> mediumAdFailedEvent;
+		public event Action<IFenmeRen> interstitialAdFailedEvent;
+		public event Action<IFenmeRen> videoFailedEvent;
+		public event Action<IFenmeRen> offerRequestAdFailedEvent;
+		public event Action<IFenmeRen> adSystemBlockedEvent;
+
+		public event Action<IFenmeRen> bannerAdClosed;
+
+		public event Action<IFenmeRen, int> rewardReceivedEvent;
+
+		#endregion
+
+		#region IFenmeRen
+
+		public string Name()
+		{
+			return m_name;
+		}
+
+		public virtual void Initialize(string aName, Hashtable aData)
+		{
+			m_name = aName;
+			m_adPlacementIds = aData["ids"] as Dictionary<ePlacementId, string>;
+		}
+
+		public bool IsActive(AdType aType)
+		{
+			return aType != AdType.None && m_activeState[(int)aType];
+		}
+
+		public virtual void ShowBannerAd(bool aSkipLBBanner = false)
+		{
+		}
+
+		public virtual void ShowMediumAd()
+		{
+		}
+
+		public virtual void CloseBannerAd()
+		{
+		}
+
+		public virtual void CloseMediumAd()
+		{
+		}
+
+		public virtual bool HasBannerAdSupport()
+		{
+			return false;
+		}
+
+		public virtual void RequestFullScreenAd()
+		{
+		}
+
+		public virtual bool DisplayFullScreenAd()
+		{
+			return false;
+		}
+
+		public virtual void CloseFullScreenAd()
+		{
+		}
+
+		public virtual bool HasInterstitialLoaded()
+		{
+			return false;
+		}
+
+		public virtual bool HasInterstitialSupport()
+		{
+			return false;
+		}
+
+		public virtual void RequestVideoAd()
+		{
+		}
+
+		public virtual bool DisplayVideoAd()
+		{
+			return false;
+		}
+
+		public virtual bool HasVideoAdLoaded()
+		{
+			return false;
+		}
+
+		public virtual bool HasVideoAdSupport()
+		{
+			return false;
+		}
+
+		public virtual void RequestOffer()
+		{
+		}
+
+		public virtual bool PresentOffer()
+		{
+			return false;
+		}
+
+		public virtual bool HasOfferLoaded()
+		{
+			return false;
+		}
+
+		public virtual bool HasOfferSupport()
+		{
+			return false;
+		}
+
+		#endregion
+
+		#region State
+
+		protected void OnAdRequested(AdType aType)
+		{
+			m_pendingState[(int)aType] = true;
+		}
+
+		protected void OnAdLoaded(AdType aType)
+		{
+			m_pendingState[(int)aType] = false;
+			m_activeState[(int)aType] = true;
+			Raise(aType == AdType.Banner ? bannerAdLoadedEvent : aType == AdType.MediumBanner ? mediumAdLoadedEvent : aType == AdType.Interstitial ? interstitialAdLoadedEvent : aType == AdType.Video ? videoLoadedEvent : offerRequestAdLoadedEvent);
+		}
+
+		protected void OnAdFailed(AdType aType)
+		{
+			m_pendingState[(int)aType] = false;
+			m_activeState[(int)aType] = false;
+			Raise(aType == AdType.Banner ? bannerAdFailedEvent : aType == AdType.MediumBanner ? mediumAdFailedEvent : aType == AdType.Interstitial ? interstitialAdFailedEvent : aType == AdType.Video ? videoFailedEvent : offerRequestAdFailedEvent);
+		}
+
+		protected void OnAdClosed(AdType aType)
+		{
+			m_activeState[(int)aType] = false;
+			Raise(aType == AdType.Banner ? bannerAdClosed : aType == AdType.Interstitial ? interstitialAdClosedEvent : aType == AdType.Video ? videoCancelledEvent : aType == AdType.Offer ? offerRequestFinishedEvent : null);
+		}
+
+		protected void OnRewardReceived(int aAmount)
+		{
+			if (rewardReceivedEvent != null)
+				rewardReceivedEvent(this, aAmount);
+		}
+
+		private void Raise(Action<IFenmeRen> aEvent)
+		{
+			if (aEvent != null)
+				aEvent(this);
+		}
+
+		#endregion
 	}
 }
