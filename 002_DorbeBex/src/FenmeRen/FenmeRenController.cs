@@ -32,6 +32,8 @@ namespace FenmeRen
 			switch (aMediator)
 			{
 			case eMediator.AdMob: mediator = gameObject.AddComponent<RRAdMob>(); break;
+			case eMediator.Fyber: mediator = gameObject.AddComponent<RRFyber>(); break;
+			case eMediator.MoPub: mediator = gameObject.AddComponent<RRMoPub>(); break;
 			case eMediator.Amazon: mediator = gameObject.AddComponent<RRAmazonAdSystem>(); break;
 			case eMediator.Smaato: mediator = gameObject.AddComponent<RRSmaato>(); break;
 			case eMediator.AdDuplex: mediator = gameObject.AddComponent<RRAdDuplex>(); break;

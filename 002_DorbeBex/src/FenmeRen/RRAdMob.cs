@@ -92,11 +92,6 @@ namespace FenmeRen
 
 		#endregion
 
-		private AdType BannerType()
-		{
-			return m_pendingState[(int)AdType.MediumBanner] ? AdType.MediumBanner : AdType.Banner;
-		}
-
 		private bool IsTablet()
 		{
 			return RRAdNetworkMediation.isLargeDevice() || RRAdNetworkMediation.isXLargeDevice();

@@ -183,13 +183,22 @@ namespace FenmeRen
 		protected void OnAdClosed(AdType aType)
 		{
 			m_activeState[(int)aType] = false;
-			Raise(aType == AdType.Banner ? bannerAdClosed : aType == AdType.Interstitial ? interstitialAdClosedEvent : aType == AdType.Video ? videoCancelledEvent : aType == AdType.Offer ? offerRequestFinishedEvent : null);
+			Raise(aType == AdType.Banner ? bannerAdClosed : aType == AdType.Interstitial ? interstitialAdClosedEvent : aType == AdType.Offer ? offerRequestFinishedEvent : null);
 		}
 
 		protected void OnRewardReceived(int aAmount)
 		{
 			if (rewardReceivedEvent != null)
 				rewardReceivedEvent(this, aAmount);
+		}
+
+		/// <summary>
+		/// Banners and medium rectangles come back through the same plug-in callbacks; a pending medium
+		/// rectangle is the one that answers.
+		/// </summary>
+		protected AdType BannerType()
+		{
+			return m_pendingState[(int)AdType.MediumBanner] ? AdType.MediumBanner : AdType.Banner;
 		}
 
 		private void Raise(Action<IFenmeRen> aEvent)
