@@ -27,7 +27,7 @@ public static class Fyber
 
 	public static void requestOfferWall()
 	{
-		Request("offer wall", offerWallLoadedEvent, offerWallFailedEvent);
+		Request("offer wall", () => offerWallLoadedEvent?.Invoke(), () => offerWallFailedEvent?.Invoke("No offers"));
 	}
 
 	public static void showOfferWall()
@@ -38,7 +38,7 @@ public static class Fyber
 
 	public static void requestVideo()
 	{
-		Request("video", videoLoadedEvent, videoFailedEvent);
+		Request("video", () => videoLoadedEvent?.Invoke(), () => videoFailedEvent?.Invoke("No video"));
 	}
 
 	public static void showVideo()
@@ -47,7 +47,7 @@ public static class Fyber
 			Engine.Later(() => videoFinishedEvent?.Invoke(REWARD_AMOUNT));
 	}
 
-	private static void Request(string aAd, Action aLoaded, Action<string> aFailed)
+	private static void Request(string aAd, Action aLoaded, Action aFailed)
 	{
 		bool fills = s_appId != null && AdNetworkFill.Fills("Fyber");
 		Engine.Later(() =>
@@ -55,10 +55,10 @@ public static class Fyber
 			if (fills)
 			{
 				s_ready.Add(aAd);
-				aLoaded?.Invoke();
+				aLoaded();
 			}
 			else
-				aFailed?.Invoke("No " + aAd);
+				aFailed();
 		});
 	}
 

@@ -37,7 +37,7 @@ public static class MoPub
 
 	public static void requestInterstitialAd(string aAdUnitId)
 	{
-		Request(aAdUnitId, interstitialLoadedEvent, interstitialFailedEvent);
+		Request(aAdUnitId, () => interstitialLoadedEvent?.Invoke(aAdUnitId), () => interstitialFailedEvent?.Invoke(aAdUnitId, "No fill"));
 	}
 
 	public static void showInterstitialAd(string aAdUnitId)
@@ -47,7 +47,7 @@ public static class MoPub
 
 	public static void requestRewardedVideo(string aAdUnitId)
 	{
-		Request(aAdUnitId, rewardedVideoLoadedEvent, rewardedVideoFailedEvent);
+		Request(aAdUnitId, () => rewardedVideoLoadedEvent?.Invoke(aAdUnitId), () => rewardedVideoFailedEvent?.Invoke(aAdUnitId, "No fill"));
 	}
 
 	public static void showRewardedVideo(string aAdUnitId)
@@ -58,13 +58,13 @@ public static class MoPub
 			Engine.Later(() => rewardedVideoRewardEvent?.Invoke(aAdUnitId, REWARD_AMOUNT));
 	}
 
-	private static void Request(string aAdUnitId, Action<string> aLoaded, Action<string, string> aFailed)
+	private static void Request(string aAdUnitId, Action aLoaded, Action aFailed)
 	{
 		Debug.Log("MoPub: " + aAdUnitId + " requested");
 		AdNetworkFill.Answer("MoPub", () =>
 		{
 			s_loaded.Add(aAdUnitId);
-			aLoaded?.Invoke(aAdUnitId);
-		}, () => aFailed?.Invoke(aAdUnitId, "No fill"));
+			aLoaded();
+		}, aFailed);
 	}
 }
