@@ -1,7 +1,7 @@
 // Stand-in for Unity's PlayerPrefs, Resources, JsonUtility, WWW and WWWForm.
 // PlayerPrefs persist to the file that UNITY_PLAYERPREFS names (default ~/.games-playerprefs.json);
-// Resources read Resources/<name>.json beside the program; WWW posts for real, and UNITY_WWW_HOSTS
-// ("host=127.0.0.1:port,...") maps a host name to an address on this machine.
+// Resources read Resources/<name>.json beside the program; WWW posts for real to the hosts that UNITY_WWW_HOSTS
+// ("host=127.0.0.1:port,...") maps to an address on this machine, and reaches no other.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -158,12 +158,12 @@ namespace UnityEngine
 			{
 				UriBuilder uri = new UriBuilder(aURL);
 				string hosts = Environment.GetEnvironmentVariable("UNITY_WWW_HOSTS") ?? string.Empty;
-				foreach (string[] pair in hosts.Split(',').Select(h => h.Split('=')).Where(p => p.Length == 2 && p[0] == uri.Host))
-				{
-					Uri mapped = new Uri("http://" + pair[1]);
-					uri.Host = mapped.Host;
-					uri.Port = mapped.Port;
-				}
+				string[] pair = hosts.Split(',').Select(h => h.Split('=')).FirstOrDefault(p => p.Length == 2 && p[0] == uri.Host);
+				if (pair == null)
+					return new[] { string.Empty, "No route to " + uri.Host + ": UNITY_WWW_HOSTS maps it to no address on this machine" };
+				Uri mapped = new Uri("http://" + pair[1]);
+				uri.Host = mapped.Host;
+				uri.Port = mapped.Port;
 				using (HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) })
 				{
 					HttpResponseMessage response = await client.PostAsync(uri.Uri, new FormUrlEncodedContent(aForm.m_fields));
