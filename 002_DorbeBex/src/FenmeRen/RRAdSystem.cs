@@ -188,6 +188,7 @@ namespace FenmeRen
 
 		protected void OnRewardReceived(int aAmount)
 		{
+			OnAdClosed(AdType.Video);
 			if (rewardReceivedEvent != null)
 				rewardReceivedEvent(this, aAmount);
 		}

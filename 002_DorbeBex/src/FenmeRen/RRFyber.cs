@@ -17,7 +17,7 @@ namespace FenmeRen
 			Fyber.offerWallClosedEvent += () => OnAdClosed(AdType.Offer);
 			Fyber.videoLoadedEvent += () => OnAdLoaded(AdType.Video);
 			Fyber.videoFailedEvent += aError => OnAdFailed(AdType.Video);
-			Fyber.videoFinishedEvent += OnVideoFinished;
+			Fyber.videoFinishedEvent += OnRewardReceived;
 		}
 
 		#endregion
@@ -81,11 +81,5 @@ namespace FenmeRen
 		}
 
 		#endregion
-
-		private void OnVideoFinished(int aAmount)
-		{
-			OnAdClosed(AdType.Video);
-			OnRewardReceived(aAmount);
-		}
 	}
 }

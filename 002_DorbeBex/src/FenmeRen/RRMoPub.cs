@@ -18,7 +18,7 @@ namespace FenmeRen
 			MoPub.interstitialFailedEvent += (aAdUnitId, aError) => OnAdFailed(AdType.Interstitial);
 			MoPub.rewardedVideoLoadedEvent += aAdUnitId => OnAdLoaded(AdType.Video);
 			MoPub.rewardedVideoFailedEvent += (aAdUnitId, aError) => OnAdFailed(AdType.Video);
-			MoPub.rewardedVideoRewardEvent += OnRewardedVideoWatched;
+			MoPub.rewardedVideoRewardEvent += (aAdUnitId, aAmount) => OnRewardReceived(aAmount);
 		}
 
 		#endregion
@@ -110,12 +110,6 @@ namespace FenmeRen
 		}
 
 		#endregion
-
-		private void OnRewardedVideoWatched(string aAdUnitId, int aAmount)
-		{
-			OnAdClosed(AdType.Video);
-			OnRewardReceived(aAmount);
-		}
 
 		private string InterstitialId()
 		{
