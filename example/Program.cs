@@ -1,5 +1,6 @@
 // The example host: starts one script on a GameObject and runs one frame per line of standard input
-// (a button's label clicks it, "Name=value" sets an input or device value, an empty line just runs a frame).
+// (a button's label clicks it, "Name=value" sets an input or device value, several settings are separated
+// by ';', an empty line just runs a frame).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,19 +34,22 @@ public static class Program
 		string line;
 		while (!Engine.QuitRequested && (line = aInput.ReadLine()) != null)
 		{
-			string[] setting = line.Split('=');
-			if (setting.Length == 2 && car != null && setting[0] == "Steering")
-				car.Steering.SetSteering(float.Parse(setting[1], System.Globalization.CultureInfo.InvariantCulture));
-			else if (setting.Length == 2)
-				Engine.Set(setting[0].Trim(), setting[1].Trim());
-			else if (line.Trim().Length > 0)
-				Engine.Click = line.Trim();
+			foreach (string part in line.Split(';'))
+			{
+				string[] setting = part.Split('=');
+				if (setting.Length == 2 && car != null && setting[0] == "Steering")
+					Engine.Later(() => car.Steering.SetSteering(float.Parse(setting[1], System.Globalization.CultureInfo.InvariantCulture)));
+				else if (setting.Length == 2)
+					Engine.Set(setting[0].Trim(), setting[1].Trim());
+				else if (part.Trim().Length > 0)
+					Engine.Click = part.Trim();
+			}
 			Engine.Frame();
 			Engine.Logged.ForEach(aOutput.WriteLine);
 			Engine.Logged.Clear();
 			Engine.Drawn.ForEach(aOutput.WriteLine);
 			if (car != null && car.Steering != null)
-				aOutput.WriteLine("Steering: " + car.Steering.SteerValue.ToString(System.Globalization.CultureInfo.InvariantCulture));
+				aOutput.WriteLine("Steering: " + car.Steering.SteerValue.ToString("G7", System.Globalization.CultureInfo.InvariantCulture));
 		}
 	}
 

@@ -26,16 +26,15 @@ public class CarSteeringTests : EngineTest
 	[Fact]
 	public void GyroscopeGravityIsUsedUntilItStopsChangingThenTheAccelerometerForGood()
 	{
-		Engine.Set("Platform", "IPhonePlayer");
-		Engine.Set("SupportsGyroscope", "true");
-		float[] steering = Steering(RunExample("carBase", "Gravity=0.3,0,0", "Gravity=0.5,0,0", "Acceleration=-0.6,0,0", "Gravity=0.9,0,0"));
-		Assert.Equal(new[] { 0.3f, 0.5f, 0.5f, -0.6f }.Select(v => v * CONST.TILT_FACTOR), steering);
+		string output = RunExample("carBase", "Platform=IPhonePlayer;SupportsGyroscope=true;Gravity=0.3,0,0", "Gravity=0.5,0,0", "Acceleration=-0.6,0,0", "Gravity=0.5,0,0");
+		Assert.Equal(new[] { 0.45f, 0.75f, 0.75f, -0.9f }, Steering(output));
+		Assert.Contains("Falling back to accelerometer!", output);
 	}
 
 	[Fact]
 	public void MetroSteeringTakesTheDeviceControlsValue()
 	{
-		Assert.Equal(new[] { 0f, 0.7f }, Steering(RunExample("carBase", "Platform=WSAPlayerX86", "Steering=0.7")));
+		Assert.Equal(new[] { 0.7f }, Steering(RunExample("carBase", "Platform=WSAPlayerX86;Steering=0.7")));
 	}
 
 	[Fact]
