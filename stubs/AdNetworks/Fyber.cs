@@ -49,17 +49,14 @@ public static class Fyber
 
 	private static void Request(string aAd, Action aLoaded, Action aFailed)
 	{
-		bool fills = s_appId != null && AdNetworkFill.Fills("Fyber");
-		Engine.Later(() =>
-		{
-			if (fills)
+		if (s_appId == null)
+			Engine.Later(aFailed);
+		else
+			AdNetworkFill.Answer("Fyber", () =>
 			{
 				s_ready.Add(aAd);
 				aLoaded();
-			}
-			else
-				aFailed();
-		});
+			}, aFailed);
 	}
 
 	private static bool Show(string aAd)

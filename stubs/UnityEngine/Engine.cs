@@ -139,7 +139,7 @@ namespace UnityEngine
 		public static readonly List<string> OpenedURLs = new List<string>();
 		public static bool QuitRequested;
 
-		/// <summary>Runs aCallback at the start of the next frame, as a native plug-in's answer comes back.</summary>
+		/// <summary>Runs aCallback in the next frame, after its Start calls and before Update, as a native plug-in's answer comes back.</summary>
 		public static void Later(Action aCallback)
 		{
 			s_later.Add(aCallback);

@@ -111,7 +111,7 @@ namespace FenmeRen
 
 		public virtual bool HasInterstitialLoaded()
 		{
-			return false;
+			return IsActive(AdType.Interstitial);
 		}
 
 		public virtual bool HasInterstitialSupport()
@@ -130,7 +130,7 @@ namespace FenmeRen
 
 		public virtual bool HasVideoAdLoaded()
 		{
-			return false;
+			return IsActive(AdType.Video);
 		}
 
 		public virtual bool HasVideoAdSupport()
@@ -149,7 +149,7 @@ namespace FenmeRen
 
 		public virtual bool HasOfferLoaded()
 		{
-			return false;
+			return IsActive(AdType.Offer);
 		}
 
 		public virtual bool HasOfferSupport()

@@ -45,11 +45,6 @@ namespace FenmeRen
 			return true;
 		}
 
-		public override bool HasVideoAdLoaded()
-		{
-			return IsActive(AdType.Video);
-		}
-
 		public override bool HasVideoAdSupport()
 		{
 			return true;
@@ -68,11 +63,6 @@ namespace FenmeRen
 
 			Fyber.showOfferWall();
 			return true;
-		}
-
-		public override bool HasOfferLoaded()
-		{
-			return IsActive(AdType.Offer);
 		}
 
 		public override bool HasOfferSupport()

@@ -74,11 +74,6 @@ namespace FenmeRen
 			return true;
 		}
 
-		public override bool HasInterstitialLoaded()
-		{
-			return IsActive(AdType.Interstitial);
-		}
-
 		public override bool HasInterstitialSupport()
 		{
 			return true;
@@ -97,11 +92,6 @@ namespace FenmeRen
 
 			MoPub.showRewardedVideo(VideoId());
 			return true;
-		}
-
-		public override bool HasVideoAdLoaded()
-		{
-			return IsActive(AdType.Video);
 		}
 
 		public override bool HasVideoAdSupport()
