@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -44,12 +45,18 @@ public abstract class EngineTest : IDisposable
 	/// <summary>Asserts that each text is logged, after the one before it.</summary>
 	protected static void LoggedInOrder(params string[] aTexts)
 	{
+		InOrder(Engine.Logged, aTexts);
+	}
+
+	/// <summary>Asserts that each text stands in a line after the one before it.</summary>
+	protected static void InOrder(IList<string> aLines, params string[] aTexts)
+	{
 		int line = 0;
 		foreach (string text in aTexts)
 		{
-			while (line < Engine.Logged.Count && !Engine.Logged[line].Contains(text))
+			while (line < aLines.Count && !aLines[line].Contains(text))
 				line++;
-			Assert.True(line++ < Engine.Logged.Count, "not logged in order: " + text + "\n" + string.Join("\n", Engine.Logged));
+			Assert.True(line++ < aLines.Count, "not in order: " + text + "\n" + string.Join("\n", aLines));
 		}
 	}
 }

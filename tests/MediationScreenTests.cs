@@ -5,21 +5,11 @@ public class MediationScreenTests : EngineTest
 {
 	private static readonly string[] BUTTONS = { "Start Mediator", "", "Show Banner", "", "Request RichMedia", "", "Show Offerwall", "", "Show VideoAd", "", "Show Interstitial", "Destroy Banner" };
 
-	private static void InOrder(string aOutput, params string[] aTexts)
-	{
-		int at = 0;
-		foreach (string text in aTexts)
-		{
-			at = aOutput.IndexOf(text, at);
-			Assert.True(at >= 0, "not in order: " + text + "\n" + aOutput);
-		}
-	}
-
 	[Fact]
 	public void ScreenRunsAdMobAndFyberWhenTheyFill()
 	{
 		string output = RunExample("RRMediatorTestUI", BUTTONS);
-		InOrder(output, "waterfall AdMob, Fyber, MoPub", "asking AdMob for the Interstitial", "asking Fyber for the Video", "asking Fyber for the Offer",
+		InOrder(output.Split('\n'), "waterfall AdMob, Fyber, MoPub", "asking AdMob for the Interstitial", "asking Fyber for the Video", "asking Fyber for the Offer",
 			"AdMob loaded the Interstitial", "Fyber loaded the Video", "Fyber loaded the Offer",
 			"banner BANNER_SIZE_320x50 YOUR_ADMOB_UNIT_ID_320x50", "AdMob loaded the Banner",
 			"banner MEDIUM_RECTANGLE_SIZE_300x250 YOUR_ADMOB_UNIT_ID_320x250 at Centered", "AdMob loaded the MediumBanner",
@@ -38,7 +28,7 @@ public class MediationScreenTests : EngineTest
 		Engine.Set("ScreenWidth", "1280");
 		Engine.Set("ScreenHeight", "800");
 		string output = RunExample("RRMediatorTestUI", BUTTONS);
-		InOrder(output, "AdMob could not fill the Interstitial", "asking MoPub for the Interstitial", "MoPub loaded the Interstitial",
+		InOrder(output.Split('\n'), "AdMob could not fill the Interstitial", "asking MoPub for the Interstitial", "MoPub loaded the Interstitial",
 			"MoPub: banner YOUR_MOPUB_UNIT_ID_TABLET_728x90", "MoPub loaded the Banner",
 			"MoPub: banner YOUR_MOPUB_UNIT_ID_TABLET_320x250", "MoPub loaded the MediumBanner",
 			"no mediator could fill the Offer",
