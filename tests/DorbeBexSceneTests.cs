@@ -18,7 +18,7 @@ public class DorbeBexSceneTests : EngineTest
 	[Fact]
 	public void FacebookScenePostsAfterLoggingInAndReportsTheResult()
 	{
-		string output = RunExample("TestEntry", "", "", "Facebook", "Initialize", "Share Post", "", "", "Share Post", "", "Share Image Post", "Back", "");
+		string output = RunExample("TestEntry", "", "", "Facebook", "Initialize", "Share Post", "", "", "", "Share Image Post", "Back", "");
 		int login = output.IndexOf("Log: FacebookAndroid: login with email");
 		int dialog = output.IndexOf("Log: FacebookAndroid: share dialog link=http://www.studio.example, name=Sample Studio, picture=http://en.studio.example/wp-content/uploads/2011/10/aboutus_300.jpg, caption=Test Image, description=Test Message");
 		Assert.InRange(login, 0, dialog);

@@ -42,7 +42,7 @@ public class FenmeRenTests : EngineTest
 	private static Hashtable Smaato()
 	{
 		return new Hashtable { { "publisherID", "1100012345" },
-			{ "adDefinitions", Definitions<SmaatoDefinition>(aId => ",\"adSpaceID\":" + (int)aId, ePlacementId.AdSize_320x50, ePlacementId.AdSize_SmaatoInterstitial) } };
+			{ "adDefinitions", Definitions<SmaatoDefinition>(aId => ",\"adSpaceID\":" + (int)aId, ePlacementId.AdSize_320x50, ePlacementId.AdSize_Tablet_728x90, ePlacementId.AdSize_SmaatoInterstitial) } };
 	}
 
 	[Fact]
@@ -92,6 +92,22 @@ public class FenmeRenTests : EngineTest
 	}
 
 	[Fact]
+	public void AmazonDropsABannerClosedWhileItsRequestWasPending()
+	{
+		FenmeRenController ads = Controller(eMediator.Amazon, Amazon(), eMediator.AdDuplex, AdDuplex());
+		ads.ShowBannerAd();
+		Frames(1);
+		AdNetworkFill.NoFill.Add("Amazon");
+		Engine.Logged.Clear();
+		ads.ShowBannerAd();
+		ads.CloseBannerAd();
+		Frames(3);
+		LoggedInOrder("RRAmazonAd: banner SIZE_320x50", "HandleadFailedEvent", "RRAmazonAd: banner destroyed");
+		Assert.False(Logged("SIZE_300x50"));
+		Assert.False(Logged("AdDuplex"));
+	}
+
+	[Fact]
 	public void AmazonWithoutAnAppKeySupportsNoBannerAndNoInterstitial()
 	{
 		FenmeRenController ads = Controller(eMediator.Amazon, new Hashtable { { "app_key", "" } });
@@ -110,6 +126,22 @@ public class FenmeRenTests : EngineTest
 		ads.RequestRichMedia();
 		Frames(4);
 		LoggedInOrder("AdDuplexBridge: banner 500x130", "medium ad 300x250", "medium ad 250x250", "medium ad 160x600", "AdDuplex could not fill the MediumBanner", "no mediator could fill the MediumBanner");
+
+		IFenmeRen adDuplex = ads.gameObject.m_components.OfType<FenmeRen.RRAdDuplex>().Single();
+		AdNetworkFill.NoFill.Clear();
+		ads.ShowBannerAd(true);
+		Frames(1);
+		Assert.True(adDuplex.IsActive(AdType.Banner));
+		ads.CloseBannerAd();
+		Assert.False(adDuplex.IsActive(AdType.Banner));
+
+		AdNetworkFill.NoFill.Add("AdDuplex");
+		ads.RequestRichMedia();
+		AdNetworkFill.NoFill.Clear();
+		Frames(2);
+		Engine.Logged.Clear();
+		ads.ShowBannerAd();
+		LoggedInOrder("AdDuplexBridge: banner 728x90");
 	}
 
 	[Fact]
@@ -127,11 +159,18 @@ public class FenmeRenTests : EngineTest
 		FenmeRenController.HideCloseXAMLInterstitial(true);
 		LoggedInOrder("SmaatoBridge: interstitial shown", "Smaato shows the Interstitial", "SmaatoBridge: interstitial removed");
 		Assert.Equal(new[] { false, true }, closeButtonHidden);
+		ads.ShowFullScreenAd();
+		LoggedInOrder("SmaatoBridge: interstitial removed", "asking Smaato for the Interstitial");
 
+		IFenmeRen smaato = ads.gameObject.m_components.OfType<FenmeRen.RRSmaato>().Single();
 		AdNetworkFill.NoFill.Add("Smaato");
-		ads.ShowBannerAd(true);
+		ads.ShowBannerAd();
 		Frames(1);
-		LoggedInOrder("Smaato could not fill the Banner", "no mediator could fill the Banner");
+		ads.ShowBannerAd();
+		LoggedInOrder("SmaatoBridge: banner 728x90", "Smaato could not fill the Banner", "no mediator could fill the Banner", "SmaatoBridge: banner 320x50");
+		Assert.True(smaato.IsActive(AdType.Banner));
+		Frames(1);
+		Assert.False(smaato.IsActive(AdType.Banner));
 	}
 
 	[Fact]
@@ -143,15 +182,25 @@ public class FenmeRenTests : EngineTest
 		RRPubCenter.CreateVideoAdBridge = (aApp, aUnit) => Engine.Later(() => RRPubCenter.VideoAdLoaded(aUnit));
 		RRPubCenter.ShowVideoAdBridge = () => Engine.Later(() => RRPubCenter.VideoAdCompleted("video"));
 		Hashtable data = new Hashtable { { "appID", "YOUR_PUBCENTER_APP_ID" }, { "adDefinitions", Definitions<PubCenterDefinition>(aId => ",\"adUnitID\":\"unit_" + aId + "\"",
-			ePlacementId.AdSize_480x80, ePlacementId.AdSize_320x50, ePlacementId.AdSize_300x50, ePlacementId.AdSize_300x600, ePlacementId.AdSize_300x250, ePlacementId.AdSize_160x600, ePlacementId.AdSize_250x250, ePlacementId.PubCenterVideo) } };
+			ePlacementId.AdSize_Tablet_728x90, ePlacementId.AdSize_480x80, ePlacementId.AdSize_320x50, ePlacementId.AdSize_300x50, ePlacementId.AdSize_300x600, ePlacementId.AdSize_300x250, ePlacementId.AdSize_160x600, ePlacementId.AdSize_250x250, ePlacementId.PubCenterVideo) } };
 		FenmeRenController ads = Controller(eMediator.PubCenter, data);
 
-		ads.ShowBannerAd(true);
-		Frames(3);
+		ads.ShowBannerAd();
+		Frames(4);
 		ads.RequestRichMedia();
 		Frames(4);
-		Assert.Equal(new[] { "480x80", "320x50", "300x50", "300x600", "300x250", "160x600", "250x250" }, created);
+		Assert.Equal(new[] { "728x90", "480x80", "320x50", "300x50", "300x600", "300x250", "160x600", "250x250" }, created);
 		LoggedInOrder("PubCenter could not fill the Banner", "PubCenter could not fill the MediumBanner");
+
+		RRPubCenter.CreateBannerAdBridge = (aApp, aUnit, aWidth, aHeight, aTest) => { created.Add(aWidth + "x" + aHeight); Engine.Later(() => { if (aWidth == 728) RRPubCenter.BannerAdError(aUnit, "NoAd", "no fill"); else RRPubCenter.BannerAdLoaded(aUnit); }); };
+		ads.ShowBannerAd();
+		Frames(2);
+		ads.RequestRichMedia();
+		RRPubCenter.CreateMediumAdBridge = (aApp, aUnit, aWidth, aHeight, aTest) => { created.Add(aWidth + "x" + aHeight); Engine.Later(() => { if (aWidth == 300 && aHeight == 600) RRPubCenter.MediumAdError(aUnit, "NoAd", "no fill"); else RRPubCenter.MediumAdLoaded(aUnit); }); };
+		Frames(2);
+		ads.ShowBannerAd();
+		Assert.Equal(new[] { "728x90", "480x80", "300x600", "300x250", "728x90" }, created.Skip(8));
+		LoggedInOrder("PubCenter loaded the Banner", "PubCenter loaded the MediumBanner");
 
 		ads.StartMediation(string.Empty);
 		Frames(1);

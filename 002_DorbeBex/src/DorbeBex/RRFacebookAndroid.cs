@@ -5,6 +5,8 @@ namespace DorbeBex
 {
 	public class RRFacebookAndroid : RRFacebook
 	{
+		private System.Action m_pendingPost;
+
 		void Start()
 		{
 			FacebookManager.sessionOpenedEvent += sessionOpenedEvent;
@@ -63,6 +65,7 @@ namespace DorbeBex
 			}
 			else {
 				isLogging = true;
+				m_pendingPost = () => PostFacebookMessage( aMessage, aLink, aLinkName, aImageLink, aImageCaption);
 				string[] permissions = { "email"};
 				FacebookAndroid.loginWithReadPermissions(permissions);
 			}
@@ -104,6 +107,11 @@ namespace DorbeBex
 				Debug.LogError( error );
 				if (OnFacebookSharedFailedEvent != null) 
 					OnFacebookSharedFailedEvent(error);
+			}
+			else if(isLogging)
+			{
+				isLogging = false;
+				m_pendingPost();
 			}
 		}
 		

@@ -189,6 +189,11 @@ namespace FenmeRen
 		{
 			global::RRAdDuplex.AdDuplexBridge.RemoveBannerAd();
 
+			if (IsActive(AdType.Banner))
+			{
+				currentID = ePlacementId.None;
+			}
+
 			if (bannerAdClosed != null)
 			{
 				bannerAdClosed(this);
@@ -334,6 +339,7 @@ namespace FenmeRen
 			}
 
 			Debug.Log("AdDuplex medium ad " + aID + " loaded.");
+			fallbackID = ePlacementId.None;
 
 			if (mediumAdLoadedEvent != null)
 			{

@@ -26,6 +26,7 @@ namespace FenmeRen
 		/// </summary>
 		private bool m_isRequestPending = false;
 		private bool m_hasInitialized = false;
+		private int m_requestCount = 0;
 
 		private eAmazonAdSize m_currentAd = eAmazonAdSize.NONE;
 		private eAmazonAdSize m_fallBackAd = eAmazonAdSize.NONE;
@@ -129,6 +130,12 @@ namespace FenmeRen
 			Debug.Log("HandleadFailedEvent: " + obj);
 			PendingRequestComplete();
 			
+			// As with a late load, a request closed while pending is dropped, with no retry and no event.
+			if(!IsActive(m_requestedType))
+			{
+				return;
+			}
+
 			// A queued fallback size triggers one retry with the skip flag from the original
 			// request; the retry clears the fallback, so a second failure is reported.
 			if(m_fallBackAd != eAmazonAdSize.NONE)
@@ -399,14 +406,16 @@ namespace FenmeRen
 		private IEnumerator PendingRequestTracker()
 		{
 			float startTime = Time.time;
+			int request = ++m_requestCount;
 			
-			// Polls once per second; exits early as soon as a callback clears the pending flag.
-			while (Time.time - startTime < 30f && m_isRequestPending)
+			// Polls once per second; exits early as soon as a callback clears the pending flag or a
+			// newer request takes it over.
+			while (Time.time - startTime < 30f && m_isRequestPending && request == m_requestCount)
 			{
 				yield return new WaitForSeconds(1f);
 			}
 			
-			if (m_isRequestPending)
+			if (m_isRequestPending && request == m_requestCount)
 			{
 				PendingRequestComplete();
 			}

@@ -95,11 +95,14 @@ namespace FenmeRen {
 			if(m_bannerAdError != String.Empty) {
 				Debug.Log(m_bannerAdError);
 				CloseBannerAd();
-				// Each error steps down one banner size, 480x80 to 320x50 to 300x50, setting
+				// Each error steps down one banner size, 728x90 to 480x80 to 320x50 to 300x50, setting
 				// fallbackID so ShowBannerAd loads that size next. Only after 300x50 fails is the
-				// failure reported; an error for any other currentID, such as the tablet size, is
-				// logged and dropped with no retry and no event.
-				if(currentID == ePlacementId.AdSize_480x80) {
+				// failure reported; an error for any other currentID is logged and dropped with no
+				// retry and no event.
+				if(currentID == ePlacementId.AdSize_Tablet_728x90) {
+					fallbackID = ePlacementId.AdSize_480x80;
+					ShowBannerAd();
+				} else if(currentID == ePlacementId.AdSize_480x80) {
 					fallbackID = ePlacementId.AdSize_320x50;
 					ShowBannerAd();
 				} else if(currentID == ePlacementId.AdSize_320x50) {
@@ -114,6 +117,7 @@ namespace FenmeRen {
 			}
 			if(m_bannerAdLoaded != String.Empty) {
 				Debug.Log(m_bannerAdLoaded);
+				fallbackID = ePlacementId.None;
 				if(ShowBannerAdBridge != null) ShowBannerAdBridge();
 				if(bannerAdLoadedEvent != null) bannerAdLoadedEvent(this);
 				m_bannerAdLoaded = String.Empty;
@@ -156,6 +160,7 @@ namespace FenmeRen {
 			}
 			if(m_mediumAdLoaded != String.Empty) {
 				Debug.Log(m_mediumAdLoaded);
+				fallbackID = ePlacementId.None;
 				if(ShowMediumAdBridge != null) ShowMediumAdBridge();
 				if(mediumAdLoadedEvent != null) mediumAdLoadedEvent(this);
 				m_mediumAdLoaded = String.Empty;
@@ -180,12 +185,14 @@ namespace FenmeRen {
 			if(m_videoAdCompleted != String.Empty) {
 				Debug.Log(m_videoAdCompleted);
 				// The reward amount is always 0 here; the plugin callback carries no amount.
+				if(currentID == ePlacementId.PubCenterVideo) currentID = ePlacementId.None;
 				if(rewardReceivedEvent != null) rewardReceivedEvent(this, 0);
 				if(RemoveVideoAdBridge != null) RemoveVideoAdBridge();
 				m_videoAdCompleted = String.Empty;
 			}
 			if(m_videoAdCancelled != String.Empty) {
 				Debug.Log(m_videoAdCancelled);
+				if(currentID == ePlacementId.PubCenterVideo) currentID = ePlacementId.None;
 				if(videoCancelledEvent != null) videoCancelledEvent(this);
 				if(RemoveVideoAdBridge != null) RemoveVideoAdBridge();
 				m_videoAdCancelled = String.Empty;
@@ -228,12 +235,13 @@ namespace FenmeRen {
 		}
 		
 		public void ShowBannerAd(bool aSkipLBBanner = false) {
-			// A fallback size, once set, wins over the caller's choice. With no fallback and
-			// aSkipLBBanner false, currentID keeps its last value, so the caller must have set a
-			// valid banner placement before or the dictionary lookup below throws.
+			// A fallback size, once set, wins over the caller's choice. With no fallback the
+			// banner starts at 728x90, or at 480x80 when the leaderboard is to be skipped.
 			if(fallbackID == ePlacementId.None) {
 				if(aSkipLBBanner) {
 					currentID = ePlacementId.AdSize_480x80;
+				} else {
+					currentID = ePlacementId.AdSize_Tablet_728x90;
 				}
 			} else {
 				currentID = fallbackID;
@@ -306,6 +314,7 @@ namespace FenmeRen {
 			if(RemoveVideoAdBridge != null) {
 				RemoveVideoAdBridge();
 			}
+			m_isVideoLoaded = false;
 			
 			if(CreateVideoAdBridge != null) {
 				CreateVideoAdBridge(m_appID, adDefinitions[currentID].AdUnitID);

@@ -73,6 +73,7 @@ namespace FenmeRen
 			{
 				SmaatoBridge.RemoveMediumAd();
 				SmaatoBridge.RemoveInterstitialAd();
+				m_isInterstitialLoaded = false;
 				currentID = ePlacementId.None;
 				fallbackID = ePlacementId.None;
 			}
@@ -137,6 +138,10 @@ namespace FenmeRen
 				{
 					currentID = ePlacementId.AdSize_320x50;
 				}
+				else
+				{
+					currentID = ePlacementId.AdSize_Tablet_728x90;
+				}
 			}
 			else	// use plan B, e.g. lb failed
 			{
@@ -157,6 +162,11 @@ namespace FenmeRen
 		public void CloseBannerAd()
 		{
 			SmaatoBridge.RemoveBannerAd();
+			
+			if(IsActive(AdType.Banner))
+			{
+				currentID = ePlacementId.None;
+			}
 			
 			if(bannerAdClosed != null)
 			{
@@ -312,6 +322,11 @@ namespace FenmeRen
 		private void SmaatoBridge_bannerAdErrorEvent(string aID, string aErrorCode, string aError)
 		{
 			Debug.Log("Smaato banner ad " + aID + " failed with error code - " + aErrorCode + ": " + aError);
+			
+			if(currentID == ePlacementId.AdSize_Tablet_728x90)
+			{
+				fallbackID = ePlacementId.AdSize_320x50;
+			}
 			
 			CloseBannerAd();
 
