@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class carKeyboardSteer : carSteering
 {
-	private float dmupVelocity;
+	private float dampVelocity;
 
 	public carKeyboardSteer(carBase carRef) {
 		m_playerRef = carRef;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public abstract class carSteering
 {
-	protected const float ACCELEROMRTER_DEAD_ZONE = 0.1f;
+	protected const float ACCELEROMETER_DEAD_ZONE = 0.1f;
 
 	protected carBase m_playerRef;
 	protected float m_horizontal;

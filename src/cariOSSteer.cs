@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class cariOSSteer : carSteering
 {
-	private bool m_GryoEneable;
+	private bool m_gyroEnabled;
 	private Vector3 m_lastGyroValue = Vector3.zero;
-	private float dmupVelocity;
+	private float dampVelocity;
 	private float m_prevAccelerationX = 0.0f;
 
 	public cariOSSteer(carBase carRef) {
 		m_playerRef = carRef;
-		m_GryoEneable = SystemInfo.supportsGyroscope;
+		m_gyroEnabled = SystemInfo.supportsGyroscope;
 	}
 
 	public override void SetSteering(float value) {
@@ -29,7 +29,7 @@ public class cariOSSteer : carSteering
 
 		Vector3 acceleration = getAcceleration();
 
-		if(Mathf.Abs(acceleration.x) > ACCELEROMRTER_DEAD_ZONE) {
+		if(Mathf.Abs(acceleration.x) > ACCELEROMETER_DEAD_ZONE) {
 			m_horizontal += acceleration.x;
 			// управление усиливает для удобства
 			m_horizontal = m_horizontal * CONST.TILT_FACTOR;
@@ -40,7 +40,7 @@ public class cariOSSteer : carSteering
 		Vector3 ret = Input.acceleration;
 		// Once disabled, the gyroscope is never re-enabled for this instance; all later frames use
 		// the accelerometer.
-		if(m_GryoEneable && SystemInfo.supportsGyroscope) {
+		if(m_gyroEnabled && SystemInfo.supportsGyroscope) {
 			ret = Input.gyro.gravity;
 			
 			Vector3 newMoveDir = ret - m_lastGyroValue;
@@ -48,7 +48,7 @@ public class cariOSSteer : carSteering
 			// gyroscope.
 			if(ret.sqrMagnitude <= 0.0f || newMoveDir.sqrMagnitude <= 0.0f) {
 				Debug.Log(" Falling back to accelerometer! ");
-				m_GryoEneable = false;
+				m_gyroEnabled = false;
 			}
 			m_lastGyroValue = ret;
 		}
