@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MetroBridge : MonoBehaviour
 {
-	public bool HasCarDeviceControls = default(bool);
+	public bool HasCarDeviceControls;
 
 	public MetroBridge() 
 	{

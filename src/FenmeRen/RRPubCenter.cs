@@ -69,7 +69,7 @@ namespace FenmeRen {
 		// When a user closes the ad natively, we will need to clean our internals and remove the ad.
 		private void OnCloseAdNatively(bool aHide) {
 			if(aHide) {
-				if(RemoveMediumAdBridge != null) {;
+				if(RemoveMediumAdBridge != null) {
 					RemoveMediumAdBridge();
 				}
 				currentID = ePlacementId.None;

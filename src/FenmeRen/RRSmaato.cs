@@ -81,7 +81,7 @@ namespace FenmeRen
 		 
 		#endregion
 		
-		#region IADNetworkHandler
+		#region IFenmeRen
 
 		public string Name()
 		{
